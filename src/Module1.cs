@@ -36,7 +36,7 @@ namespace GifReverseConsole
 				}
 			}
 
-			string text3 = Path.GetDirectoryName(text2) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(text2) + "_reversed";
+			string text3 = Path.Combine(Path.GetDirectoryName(text2), Path.GetFileNameWithoutExtension(text2) + "_reversed");
 			string text4 = Path.GetExtension(text2);
 			string text5 = text3 + text4;
 			int num3 = 0;

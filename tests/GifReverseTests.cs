@@ -11,9 +11,8 @@ public class GifReverseTests
 	// Pause() throws on redirected input, after the work: only the output is read.
 	private static string Run(string arguments)
 	{
-		var info = new ProcessStartInfo("dotnet", "GifReverseConsole.dll " + arguments)
+		var info = new ProcessStartInfo("dotnet", AppContext.BaseDirectory + "GifReverseConsole.dll " + arguments)
 		{
-			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,
 			RedirectStandardOutput = true
 		};
@@ -23,7 +22,8 @@ public class GifReverseTests
 	[Fact]
 	public void WritesFramesReversedBesideInput()
 	{
-		var input = Path.Combine(Directory.CreateTempSubdirectory().FullName, "anim.gif");
+		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+		var input = Path.GetFullPath("anim.gif");
 		var colors = new[] { new Rgba32(255, 0, 0), new Rgba32(0, 255, 0), new Rgba32(0, 0, 255) };
 		var gif = new Image<Rgba32>(4, 4);
 		for (int i = 0; i < 3; i++)
@@ -42,7 +42,7 @@ public class GifReverseTests
 			Assert.Equal(colors[2 - i], output.Frames[i][0, 0]);
 			Assert.Equal(10 * (3 - i), output.Frames[i].Metadata.GetGifMetadata().FrameDelay);
 		}
-		Run(input);
+		Run("anim.gif");
 		Assert.True(File.Exists(input.Replace(".gif", "_reversed1.gif")));
 	}
 
