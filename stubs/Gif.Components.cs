@@ -1,4 +1,4 @@
-// Stand-in for NGif, which no registry serves: the members Module1 calls, done by SixLabors.ImageSharp 2.1.13.
+// Stand-in for NGif, which no registry serves: Module1's calls, done by SixLabors.ImageSharp 2.1.13.
 using System.IO;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.Formats.Gif;
@@ -72,7 +72,7 @@ namespace Gif.Components
 
 		public void SetDelay(int ms)
 		{
-			gif.Frames[gif.Frames.Count - 1].Metadata.GetGifMetadata().FrameDelay = ms / 10;
+			gif.Frames[^1].Metadata.GetGifMetadata().FrameDelay = ms / 10;
 		}
 
 		public void Finish()

@@ -24,7 +24,7 @@ public class GifReverseTests
 	{
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 		var input = Path.GetFullPath("anim.gif");
-		var colors = new[] { new Rgba32(255, 0, 0), new Rgba32(0, 255, 0), new Rgba32(0, 0, 255) };
+		Rgba32[] colors = { new(255, 0, 0), new(0, 255, 0), new(0, 0, 255) };
 		var gif = new Image<Rgba32>(4, 4);
 		for (int i = 0; i < 3; i++)
 		{
