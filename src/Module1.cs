@@ -13,8 +13,7 @@ namespace GifReverseConsole
 		[STAThread]
 		public static void Main()
 		{
-			string text = Interaction.Command();
-			string text2 = text.Trim('\"');
+			string text2 = Interaction.Command().Trim('"');
 			if (text2.Length == 0)
 			{
 				Console.WriteLine("Usage: gr \"ImagePath\"");
@@ -26,11 +25,10 @@ namespace GifReverseConsole
 			var gifDecoder = new Gif.Components.GifDecoder();
 			gifDecoder.Read(text2);
 			var list = new List<Image>();
-			int num = 0;
 			checked
 			{
 				int num2 = gifDecoder.GetFrameCount() - 1;
-				for (int i = num; i <= num2; i++)
+				for (int i = 0; i <= num2; i++)
 				{
 					list.Add(gifDecoder.GetFrame(i));
 				}
