@@ -13,53 +13,53 @@ namespace GifReverseConsole
 		[STAThread]
 		public static void Main()
 		{
-			string text2 = Interaction.Command().Trim('"');
-			if (text2.Length == 0)
+			string imagePath = Interaction.Command().Trim('"');
+			if (imagePath.Length == 0)
 			{
 				Console.WriteLine("Usage: gr \"ImagePath\"");
 				Pause();
 				return;
 			}
 
-			Console.WriteLine("正在读取 " + text2 + " ...");
+			Console.WriteLine("正在读取 " + imagePath + " ...");
 			var gifDecoder = new Gif.Components.GifDecoder();
-			gifDecoder.Read(text2);
-			var list = new List<Image>();
+			gifDecoder.Read(imagePath);
+			var frames = new List<Image>();
 			checked
 			{
-				int num2 = gifDecoder.GetFrameCount() - 1;
-				for (int i = 0; i <= num2; i++)
+				int lastIndex = gifDecoder.GetFrameCount() - 1;
+				for (int i = 0; i <= lastIndex; i++)
 				{
-					list.Add(gifDecoder.GetFrame(i));
+					frames.Add(gifDecoder.GetFrame(i));
 				}
 			}
 
-			string text3 = Path.Combine(Path.GetDirectoryName(text2), Path.GetFileNameWithoutExtension(text2) + "_reversed");
-			string text4 = Path.GetExtension(text2);
-			string text5 = text3 + text4;
-			int num3 = 0;
-			while (File.Exists(text5))
+			string outputBase = Path.Combine(Path.GetDirectoryName(imagePath), Path.GetFileNameWithoutExtension(imagePath) + "_reversed");
+			string extension = Path.GetExtension(imagePath);
+			string outputPath = outputBase + extension;
+			int number = 0;
+			while (File.Exists(outputPath))
 			{
-				num3 = checked(num3 + 1);
-				text5 = text3 + Conversions.ToString(num3) + text4;
+				number = checked(number + 1);
+				outputPath = outputBase + Conversions.ToString(number) + extension;
 			}
 
 			Console.WriteLine("读取成功，开始合并帧...");
 			var animatedGifEncoder = new Gif.Components.AnimatedGifEncoder();
-			animatedGifEncoder.Start(text5);
+			animatedGifEncoder.Start(outputPath);
 			animatedGifEncoder.SetRepeat(gifDecoder.GetLoopCount());
 			checked
 			{
 				for (int j = gifDecoder.GetFrameCount() - 1; j >= 0; j--)
 				{
-					animatedGifEncoder.AddFrame(list[j]);
+					animatedGifEncoder.AddFrame(frames[j]);
 					animatedGifEncoder.SetDelay(gifDecoder.GetDelay(j));
 					Console.WriteLine(Conversions.ToString(gifDecoder.GetFrameCount() - j) + "/" + Conversions.ToString(gifDecoder.GetFrameCount()));
 				}
 			}
 
 			animatedGifEncoder.Finish();
-			Console.WriteLine("合并完成，图片保存到 " + text5);
+			Console.WriteLine("合并完成，图片保存到 " + outputPath);
 			Pause();
 		}
 
